@@ -1,0 +1,9 @@
+namespace melriTra
+{
+    class WebPostRequest
+    {
+        public WebPostRequest()
+        {
+        }
+    }
+}
