@@ -7,7 +7,6 @@ namespace HwpObjectLib
 {
     [Guid("1BE3D304-747E-4702-B02A-3F23B1A6F53C")]
     [ComImport]
-    [TypeIdentifier]
     public interface IDHwpAction
     {
         [DispId(15000)]
@@ -26,7 +25,6 @@ namespace HwpObjectLib
 
     [Guid("599CBB08-7780-4F3B-8ADA-7F2ECFB57181")]
     [ComImport]
-    [TypeIdentifier]
     public interface IDHwpParameterSet
     {
 
@@ -44,7 +42,6 @@ namespace HwpObjectLib
 
     [Guid("46BB1DBE-1919-4B84-A12C-55C051EA689F")]
     [ComImport]
-    [TypeIdentifier]
     public interface IDHwpCtrlCode
     {
         [DispId(2)]
@@ -70,7 +67,6 @@ namespace HwpObjectLib
 
     [Guid("5E6A8276-CF1C-42B8-BCED-319548B02AF6")]
     [ComImport]
-    [TypeIdentifier]
     public interface IHwpObject
     {
         [DispId(3)]

@@ -1,11 +1,9 @@
 using System;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Rendering;
 using velvetixPOP;
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DevComponents.AdvTree;
 using System.Drawing.Printing;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
