@@ -1169,6 +1169,7 @@ namespace melriTra
                     {
                         axHwpCtrl_0.MovePos("27", "", "");
                         clsMCommon.DoEvents();
+                        ret = true;
                     }
                 }
 
