@@ -179,8 +179,12 @@ namespace HwpObjectLib
                 _sel = null;
             else if (ActID == "BreakPage")
                 Insert("\r");
-            else if (ActID == "TableResizeLeft" && TableAtCursor() != null)
-                TableAtCursor().Width -= 283;
+            else if (ActID == "TableResizeLeft")
+            {
+                HwpCtrl table = TableAtCursor();
+                if (table != null)
+                    table.Width -= 283;
+            }
         }
 
         public object CreateAction(string actidstr)
@@ -223,10 +227,7 @@ namespace HwpObjectLib
         /// </summary>
         public int FindPrivateInfo(int PrivateType, object PrivateString)
         {
-            var wanted = new bool[PrivateItems.Length];
-            for (int i = 0; i < wanted.Length; i++)
-                wanted[i] = (PrivateType & (1 << i)) != 0;
-            int found = FindNext(wanted);
+            int found = FindNext(PrivatePatternsWhere(i => (PrivateType & (1 << i)) != 0));
             return found < 0 ? 0 : 1 << found;
         }
 
@@ -267,10 +268,21 @@ namespace HwpObjectLib
         }
 
         /// <summary>
-        /// Selects the next match forward from the cursor among the wanted patterns, the earliest
-        /// first; returns the index of its pattern, -1 when none.
+        /// The private-info patterns whose index is wanted; the others are null.
         /// </summary>
-        internal int FindNext(bool[] wanted, Regex pattern = null)
+        internal static Regex[] PrivatePatternsWhere(Predicate<int> wanted)
+        {
+            var patterns = new Regex[PrivatePatterns.Length];
+            for (int i = 0; i < patterns.Length; i++)
+                patterns[i] = wanted(i) ? PrivatePatterns[i] : null;
+            return patterns;
+        }
+
+        /// <summary>
+        /// Selects the next match forward from the cursor among the patterns that are not null, the
+        /// earliest first; returns the index of its pattern, -1 when none.
+        /// </summary>
+        internal int FindNext(Regex[] patterns)
         {
             for (int p = _para; p < _paras.Count; p++)
             {
@@ -278,9 +290,9 @@ namespace HwpObjectLib
                 int from = p == _para ? Math.Min(_pos, text.Length) : 0;
                 Match best = null;
                 int which = -1;
-                for (int i = 0; i < wanted.Length; i++)
+                for (int i = 0; i < patterns.Length; i++)
                 {
-                    Match m = wanted[i] ? (pattern ?? PrivatePatterns[i]).Match(text, from) : Match.Empty;
+                    Match m = patterns[i] == null ? Match.Empty : patterns[i].Match(text, from);
                     if (m.Success && m.Length > 0 && (best == null || m.Index < best.Index))
                     {
                         best = m;
@@ -478,9 +490,9 @@ namespace HwpObjectLib
             var set = (HwpParameterSet)param;
             if (_name == "PageSetup")
                 _owner.PageDef.CopyTo((HwpParameterSet)set.CreateItemSet("PageDef", "PageDef"));
-            else if (_name == "TablePropertyDialog" && _owner.TableAtCursor() != null)
+            HwpCtrl table = _name == "TablePropertyDialog" ? _owner.TableAtCursor() : null;
+            if (table != null)
             {
-                HwpCtrl table = _owner.TableAtCursor();
                 set.SetItem("Width", table.Width);
                 set.SetItem("Height", table.Height);
                 set.SetItem("WidthRelTo", table.WidthRelTo);
@@ -492,6 +504,7 @@ namespace HwpObjectLib
         public bool Execute(object param)
         {
             var set = (HwpParameterSet)param;
+            string find = set.Str("FindString");
             switch (_name)
             {
                 case "InsertText":
@@ -502,15 +515,14 @@ namespace HwpObjectLib
                     _owner.Apply(_name, set);
                     return true;
                 case "RepeatFind":
-                    string find = set.Str("FindString");
-                    return find.Length > 0 && _owner.FindNext(new[] { true }, new Regex(Regex.Escape(find))) >= 0;
+                    return find.Length > 0 && _owner.FindNext(new[] { new Regex(Regex.Escape(find)) }) >= 0;
                 case "AllReplace":
-                    if (set.Str("FindString").Length == 0)
+                    if (find.Length == 0)
                         return false;
-                    _owner.ReplaceAll(set.Str("FindString"), set.Str("ReplaceString"));
+                    _owner.ReplaceAll(find, set.Str("ReplaceString"));
                     return true;
                 case "FindPrivateInfo":
-                    return _owner.FindNext(Array.ConvertAll(HwpObject.PrivateItems, item => set.Str(item) == "1")) >= 0;
+                    return _owner.FindNext(HwpObject.PrivatePatternsWhere(i => set.Str(HwpObject.PrivateItems[i]) == "1")) >= 0;
                 case "MarkPrivateInfo":
                     return _owner.Mask('*');
                 case "PrivateInfoSetPassword":

@@ -21,6 +21,13 @@ namespace melriTra.Tests
             return new TextPosition { spara = spara, spos = spos, epara = epara, epos = epos };
         }
 
+        static int[] Cursor(HwpObject hwp)
+        {
+            var cursor = new TextPosition();
+            hwp.GetPos(ref cursor, true);
+            return new[] { cursor.spara, cursor.spos };
+        }
+
         static void AssertRange(TextPosition expected, HwpApplied applied)
         {
             Assert.Equal(new[] { expected.spara, expected.spos, expected.epara, expected.epos }, new[] { applied.SPara, applied.SPos, applied.EPara, applied.EPos });
@@ -82,9 +89,7 @@ namespace melriTra.Tests
             Assert.Equal("World\r\n둘째", text);
             Assert.Equal(1, state);
             Assert.Equal(Range(0, 6, 1, 2), selected);
-            var cursor = new TextPosition();
-            hwp.GetPos(ref cursor, true);
-            Assert.Equal(new[] { 1, 1 }, new[] { cursor.spara, cursor.spos });
+            Assert.Equal(new[] { 1, 1 }, Cursor(hwp));
         }
 
         [Fact]
@@ -162,9 +167,7 @@ namespace melriTra.Tests
             Assert.Equal(Range(0, 4, 0, 7), pos);
             Assert.True(hwp.MoveToCellField("주소"));
             Assert.True(hwp.MoveToFieldExM("성명", true, true, false));
-            var cursor = new TextPosition();
-            hwp.GetPos(ref cursor, true);
-            Assert.Equal(new[] { 0, 4 }, new[] { cursor.spara, cursor.spos });
+            Assert.Equal(new[] { 0, 4 }, Cursor(hwp));
         }
 
         [Fact]
