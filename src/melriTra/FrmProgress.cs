@@ -81,7 +81,7 @@ namespace melriTra
             this.circularProgress1.Value = ProcVal;
             this.circularProgress1.Update();
             this.progressBar1.Maximum = 100;
-            this.progressBar1.Increment(ProcVal);
+            this.progressBar1.Value = ProcVal;
             this.progressBar1.Refresh();
             this.progressBar1.Update();
         }

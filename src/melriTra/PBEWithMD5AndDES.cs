@@ -30,8 +30,12 @@ namespace melriTra
             // password와 salt를 이용해 key와 IV를 생성한다.
             FindKeyAndIV(salt, password, out key, out IV);
             // DES를 이용해 암호화를 수행한다.
-            DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
-            byte[] output = provider.CreateEncryptor(key, IV).TransformFinalBlock(input, 0, input.Length);
+            byte[] output;
+            using (DESCryptoServiceProvider provider = new DESCryptoServiceProvider())
+            using (ICryptoTransform encryptor = provider.CreateEncryptor(key, IV))
+            {
+                output = encryptor.TransformFinalBlock(input, 0, input.Length);
+            }
             // salt와 결과를 합쳐 Base64 인코딩으로 변환한다.
             byte[] outBase = new byte[output.Length + salt.Length];
             Array.Copy(salt, outBase, salt.Length);
@@ -59,8 +63,12 @@ namespace melriTra
             // password와 salt를 이용해 key와 IV를 생성한다.
             FindKeyAndIV(salt, password, out key, out IV);
             // DES를 이용해 복호화를 수행한다.
-            DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
-            byte[] input = provider.CreateDecryptor(key, IV).TransformFinalBlock(output, 0, output.Length);
+            byte[] input;
+            using (DESCryptoServiceProvider provider = new DESCryptoServiceProvider())
+            using (ICryptoTransform decryptor = provider.CreateDecryptor(key, IV))
+            {
+                input = decryptor.TransformFinalBlock(output, 0, output.Length);
+            }
             // 복호화 결과를 string으로 변환한다.
             return Encoding.UTF8.GetString(input);
         }
@@ -75,10 +83,12 @@ namespace melriTra
             Array.Copy(passBytes, saltedPass, passBytes.Length);
             Array.Copy(salt, 0, saltedPass, passBytes.Length, salt.Length);
             // 패스워드와 salt 혼합 배열을 이용해 임의의 key 값을 생성한다.
-            MD5 md5 = new MD5CryptoServiceProvider();
-            for (int i = 0; i < 1000; i++)
+            using (MD5 md5 = new MD5CryptoServiceProvider())
             {
-                saltedPass = md5.ComputeHash(saltedPass);
+                for (int i = 0; i < 1000; i++)
+                {
+                    saltedPass = md5.ComputeHash(saltedPass);
+                }
             }
             // 생성된 key를 배열의 앞부분과 뒷부분으로 나눠 key와 IV로 사용한다.
             key = new byte[8];

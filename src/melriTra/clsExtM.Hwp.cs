@@ -683,10 +683,17 @@ namespace melriTra
             SelectTextM(axHwpCtrl1, pos);
 
             string sSelected = string.Empty;
+            string sText;
             axHwpCtrl1.InitScan(String.Empty, 255,
                 pos.spara, pos.spos, pos.epara, pos.epos);
-            // GetText's raw return value reaches the caller through nGetTextReturnValue.
-            nGetTextReturnValue = axHwpCtrl1.GetText(out sSelected);
+            // GetText gives the range piece by piece: 2 to 5 while text follows, 1 at the end of
+            // the list, 0 or 101/102 when there is nothing to read. Its last raw return value
+            // reaches the caller through nGetTextReturnValue.
+            do
+            {
+                nGetTextReturnValue = axHwpCtrl1.GetText(out sText);
+                sSelected += sText;
+            } while (nGetTextReturnValue >= 2 && nGetTextReturnValue <= 5);
             axHwpCtrl1.ReleaseScan();
             return sSelected;
         }
@@ -983,14 +990,14 @@ namespace melriTra
             bool EditStatus = axHwpCtr_0.ctlEditMode(true);
             try
             {
-                // Any exception ends the whole walk without a message. Tables after the failing
-                // one are left as they are.
+                // Any exception ends the whole walk and is reported through WMsg. Tables after
+                // the failing one are left as they are.
                 try
                 {
                     var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtr_0.HeadCtrl;
-                    // Walks the control chain from HeadCtrl up to, not including, LastCtrl. Only
-                    // controls whose CtrlID is "tbl" are resized.
-                    while (_ctrl != null && _ctrl != axHwpCtr_0.LastCtrl)
+                    // Walks the control chain from HeadCtrl to its end. Only controls whose
+                    // CtrlID is "tbl" are resized.
+                    while (_ctrl != null)
                     {
                         var nCol = 0;
                         var nPara = 0;
@@ -1065,9 +1072,9 @@ namespace melriTra
                         _ctrl = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    
+                    clsMCommon.WMsg(ex);
                 }
             }
             finally
@@ -1116,7 +1123,7 @@ namespace melriTra
 
         /// <summary>
         /// Messages are suppressed and the search covers the whole document. Exceptions are
-        /// swallowed and the result of Execute is not returned.
+        /// reported through WMsg; the result of Execute is not returned.
         /// </summary>
         public static void allReplaceString(this HwpObjectLib.IHwpObject axHwpCtrl_0,string FindString,string ReplaceString)
         {
@@ -1139,9 +1146,9 @@ namespace melriTra
 
                 bool ret = DHAction.Execute(DHItemSet);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                clsMCommon.WMsg(ex);
             }
         }
 
@@ -1190,14 +1197,13 @@ namespace melriTra
                 int nCount = 0;
                 nCount = axHwpCtrl_0.GetCtrlIDCount(CtrlId);
 
-                // The array is sized by a first pass over the same HeadCtrl-to-LastCtrl range, so
-                // the second pass fills it exactly. LastCtrl itself is neither counted nor
-                // deleted.
+                // The array is sized by a first pass over the same whole control chain, so the
+                // second pass fills it exactly.
                 HwpObjectLib.IDHwpCtrlCode[] HwpCtrlarray = new HwpObjectLib.IDHwpCtrlCode[nCount];
                 nCount = 0;
                 var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
 
-                while (_ctrl != null && _ctrl != axHwpCtrl_0.LastCtrl)
+                while (_ctrl != null)
                 {
                     string actionid = _ctrl.CtrlID;
                     var _ctrl1 = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
@@ -1239,7 +1245,7 @@ namespace melriTra
                 nCount = 0;
                 var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
 
-                while (_ctrl != null && _ctrl != axHwpCtrl_0.LastCtrl)
+                while (_ctrl != null)
                 {
                     string ctrlID = _ctrl.CtrlID;
                     var _ctrl1 = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
@@ -1273,7 +1279,7 @@ namespace melriTra
             int ret = 0;
             var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
 
-            while (_ctrl != null && _ctrl != axHwpCtrl_0.LastCtrl)
+            while (_ctrl != null)
             {
                 string ctrlID = _ctrl.CtrlID;
                 var _ctrl1 = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
@@ -1333,9 +1339,9 @@ namespace melriTra
         {
             int ret=0;
             var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
-            // Counts controls from HeadCtrl up to, not including, LastCtrl. This is the same range
+            // Counts controls from HeadCtrl to the end of the chain. This is the same range
             // DeleteCtrlM walks, and its array sizing depends on that.
-            while (_ctrl != null && _ctrl != axHwpCtrl_0.LastCtrl)
+            while (_ctrl != null)
             {
                 string actionid = _ctrl.CtrlID;
 

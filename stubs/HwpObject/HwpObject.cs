@@ -19,7 +19,8 @@ namespace HwpObjectLib
         readonly List<HwpCtrl> _ctrls = new List<HwpCtrl>();
         int _para, _pos;
         int[] _sel;
-        string _scan;
+        string[] _scan;
+        int _scanAt;
         int _messageBoxMode;
 
         /// <summary>
@@ -136,7 +137,8 @@ namespace HwpObjectLib
 
         public bool InitScan(object option, object Range, object spara, object spos, object epara, object epos)
         {
-            _scan = TextOf(Convert.ToInt32(spara), Convert.ToInt32(spos), Convert.ToInt32(epara), Convert.ToInt32(epos));
+            _scan = TextOf(Convert.ToInt32(spara), Convert.ToInt32(spos), Convert.ToInt32(epara), Convert.ToInt32(epos)).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            _scanAt = 0;
             return true;
         }
 
@@ -146,14 +148,18 @@ namespace HwpObjectLib
         }
 
         /// <summary>
-        /// The scanned range in one piece: 1 with its text, then 0 when nothing is left.
+        /// The scanned range paragraph by paragraph: 2 with the first, 3 with each next one (every
+        /// piece but the last ends with "\r\n"), then 1 at the end of the list; 0 with no scan.
         /// </summary>
         public int GetText(out string Text)
         {
-            Text = _scan ?? string.Empty;
-            int state = _scan == null ? 0 : 1;
-            _scan = null;
-            return state;
+            Text = string.Empty;
+            if (_scan == null)
+                return 0;
+            if (_scanAt == _scan.Length)
+                return 1;
+            Text = _scan[_scanAt] + (_scanAt + 1 < _scan.Length ? "\r\n" : string.Empty);
+            return _scanAt++ == 0 ? 2 : 3;
         }
 
         public void GetPos(out int List, out int Para, out int pos)

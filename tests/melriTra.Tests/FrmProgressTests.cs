@@ -45,7 +45,7 @@ namespace melriTra.Tests
         }
 
         [Fact]
-        public void ProcRateWithTextAddsToTheBarOnAHundredScale()
+        public void ProcRateWithTextSetsTheBarOnAHundredScale()
         {
             using (var form = new FrmProgress())
             {
@@ -55,7 +55,7 @@ namespace melriTra.Tests
 
                 form.ProcRate("변환", 30);
 
-                Assert.Equal(new[] { 100, 40 }, new[] { bar.Maximum, bar.Value });
+                Assert.Equal(new[] { 100, 30 }, new[] { bar.Maximum, bar.Value });
                 Assert.Equal(30, Find<CircularProgress>(form, "circularProgress1").Value);
                 Assert.Equal("변환\r\n작업중입니다.", Find<PanelEx>(form, "panelEx1").Text);
             }

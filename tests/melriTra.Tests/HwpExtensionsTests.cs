@@ -362,20 +362,20 @@ namespace melriTra.Tests
             Assert.True(hwp.DeleteCtrlM("tbl"));
             Assert.Equal(new[] { "gso", "eqed" }, hwp.Ctrls.Select(c => c.CtrlID));
             hwp.DeleteCtrlM(new[] { "gso", "eqed" });
-            Assert.Equal(new[] { "eqed" }, hwp.Ctrls.Select(c => c.CtrlID));
+            Assert.Empty(hwp.Ctrls);
         }
 
         [Fact]
-        public void TheLastControlIsNeitherCountedNorDeleted()
+        public void TheLastControlIsResizedAndCountedToo()
         {
             var hwp = new HwpObject("a");
             hwp.AddCtrl("tbl", 0, 0);
-            hwp.AddCtrl("tbl", 0, 1);
+            hwp.AddCtrl("tbl", 0, 1).Width = 47000;
 
-            Assert.Equal(1, hwp.GetCtrlIDCount("tbl"));
-            Assert.Equal(1, hwp.GetCtrlIDCount(new[] { "tbl" }));
-            hwp.DeleteCtrlM(new[] { "tbl" });
-            Assert.Same(hwp.LastCtrl, hwp.Ctrls.Single());
+            hwp.tableResizeLeft(48000, 0, 0);
+            Assert.Equal(47000 - 283, hwp.Ctrls[1].Width);
+            Assert.Equal(2, hwp.GetCtrlIDCount("tbl"));
+            Assert.Equal(2, hwp.GetCtrlIDCount(new[] { "tbl" }));
         }
         #endregion
     }
