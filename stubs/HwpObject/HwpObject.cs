@@ -19,7 +19,7 @@ namespace HwpObjectLib
         readonly List<HwpCtrl> _ctrls = new List<HwpCtrl>();
         int _para, _pos;
         int[] _sel;
-        string[] _scan;
+        List<string> _scan;
         int _scanAt;
         int _messageBoxMode;
 
@@ -137,7 +137,7 @@ namespace HwpObjectLib
 
         public bool InitScan(object option, object Range, object spara, object spos, object epara, object epos)
         {
-            _scan = TextOf(Convert.ToInt32(spara), Convert.ToInt32(spos), Convert.ToInt32(epara), Convert.ToInt32(epos)).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            _scan = PiecesOf(Convert.ToInt32(spara), Convert.ToInt32(spos), Convert.ToInt32(epara), Convert.ToInt32(epos));
             _scanAt = 0;
             return true;
         }
@@ -156,9 +156,9 @@ namespace HwpObjectLib
             Text = string.Empty;
             if (_scan == null)
                 return 0;
-            if (_scanAt == _scan.Length)
+            if (_scanAt == _scan.Count)
                 return 1;
-            Text = _scan[_scanAt] + (_scanAt + 1 < _scan.Length ? "\r\n" : string.Empty);
+            Text = _scan[_scanAt];
             return _scanAt++ == 0 ? 2 : 3;
         }
 
@@ -368,18 +368,19 @@ namespace HwpObjectLib
             AddCtrl("%clk", _para, _pos).Name = name;
         }
 
-        string TextOf(int spara, int spos, int epara, int epos)
+        /// <summary>
+        /// The range paragraph by paragraph; every piece but the last ends with "\r\n".
+        /// </summary>
+        List<string> PiecesOf(int spara, int spos, int epara, int epos)
         {
-            var text = new StringBuilder();
+            var pieces = new List<string>();
             for (int p = spara; p <= epara; p++)
             {
                 int from = p == spara ? spos : 0;
                 int to = p == epara ? epos : _paras[p].Length;
-                text.Append(_paras[p].ToString(from, to - from));
-                if (p < epara)
-                    text.Append("\r\n");
+                pieces.Add(_paras[p].ToString(from, to - from) + (p < epara ? "\r\n" : string.Empty));
             }
-            return text.ToString();
+            return pieces;
         }
         #endregion
     }
