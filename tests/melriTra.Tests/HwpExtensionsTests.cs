@@ -37,7 +37,7 @@ namespace melriTra.Tests
         {
             HwpDefinitions.hwpCurVersion4auto = version;
             var hwp = new HwpObject("본문");
-            string file = Path.ChangeExtension(Path.GetTempFileName(), extension);
+            string file = Path.Combine(Path.GetTempPath(), Path.ChangeExtension(Path.GetRandomFileName(), extension));
             File.WriteAllText(file, "붙임 1\n붙임 2");
             bool appended = hwp.AppendHwp(file);
             File.Delete(file);
