@@ -113,38 +113,38 @@ namespace melriTra
 
         //=== 지정된 필드 위치에 셀 삽입 ===
         // 표 1x1 Table인 경우
-        public static void InsertCellText(this HwpObjectLib.IHwpObject axHwpCtrl_0,string CellName , string CellText)
+        public static void InsertCellText(this HwpObjectLib.IHwpObject axHwpCtrl1,string CellName , string CellText)
         {
             // The position returned by InsertText is discarded. Nothing is inserted when the field
             // cannot be reached.
-            if(MoveToCellField(axHwpCtrl_0, CellName))  //Field에 이동하면,
+            if(MoveToCellField(axHwpCtrl1, CellName))  //Field에 이동하면,
             {
                 clsMCommon.DoEvents();
-                axHwpCtrl_0.InsertText(CellText);   //insert Text
+                axHwpCtrl1.InsertText(CellText);   //insert Text
             }
         }
-        public static bool MoveToCellField(this HwpObjectLib.IHwpObject axHwpCtrl_0, string SField)
+        public static bool MoveToCellField(this HwpObjectLib.IHwpObject axHwpCtrl1, string SField)
         {
             try
             {
                 // Any exception from MoveToField is reported as false, without a message.
-                return axHwpCtrl_0.MoveToField(SField, true, true, true);
+                return axHwpCtrl1.MoveToField(SField, true, true, true);
             }
             catch
             {
                 return false;
             }
         }
-        public static TextPosition InsertFieldText(this HwpObjectLib.IHwpObject axHwpCtrl_0, string FieldName, string FieldText)
+        public static TextPosition InsertFieldText(this HwpObjectLib.IHwpObject axHwpCtrl1, string FieldName, string FieldText)
         {
             // When the field is missing or an error occurs, all position fields are 0. That result
             // cannot be told apart from a real range at 0,0,0.
             TextPosition pos = new TextPosition();
             try
             {
-                if (axHwpCtrl_0.MoveToField(FieldName, true, true, true))
+                if (axHwpCtrl1.MoveToField(FieldName, true, true, true))
                 {
-                    pos = axHwpCtrl_0.InsertText(FieldText);
+                    pos = axHwpCtrl1.InsertText(FieldText);
                 }
                 else { }
             }
@@ -554,10 +554,10 @@ namespace melriTra
         /// <summary>
         /// No exception handling here; failures reach the caller.
         /// </summary>
-        public static TextPosition GetSelectedPos(this HwpObjectLib.IHwpObject axHwpCtrl_0)
+        public static TextPosition GetSelectedPos(this HwpObjectLib.IHwpObject axHwpCtrl1)
         {
             TextPosition pos = new TextPosition();
-            axHwpCtrl_0.GetSelectedPos(out pos.slist, out pos.spara, out pos.spos, out pos.elist, out pos.epara, out pos.epos);         //블럭지정 영역 셋팅
+            axHwpCtrl1.GetSelectedPos(out pos.slist, out pos.spara, out pos.spos, out pos.elist, out pos.epara, out pos.epos);         //블럭지정 영역 셋팅
             return pos;
         }
         public static void SetPos(this HwpObjectLib.IHwpObject axHwpCtrl1, TextPosition pos,bool BStart)
@@ -982,19 +982,19 @@ namespace melriTra
         }
 
 
-        public static void tableResizeLeft(this HwpObjectLib.IHwpObject axHwpCtr_0,
+        public static void tableResizeLeft(this HwpObjectLib.IHwpObject axHwpCtrl1,
             int ColumWidth,int charShapeHeightDecreaseCount,int tableResizeUpCount)
         {
             // Edit mode is forced on for the resize commands. The previous mode is put back in the
             // finally block, even when a table fails.
-            bool EditStatus = axHwpCtr_0.ctlEditMode(true);
+            bool EditStatus = axHwpCtrl1.ctlEditMode(true);
             try
             {
                 // Any exception ends the whole walk and is reported through WMsg. Tables after
                 // the failing one are left as they are.
                 try
                 {
-                    var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtr_0.HeadCtrl;
+                    var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl1.HeadCtrl;
                     // Walks the control chain from HeadCtrl to its end. Only controls whose
                     // CtrlID is "tbl" are resized.
                     while (_ctrl != null)
@@ -1011,18 +1011,18 @@ namespace melriTra
 
                             // The cursor goes to the table's anchor first, so the selection and
                             // resize commands below act on this table.
-                            axHwpCtr_0.SetPos(nCol, nPara, nPos);
-                            axHwpCtr_0.MovePos("27", "", "");
-                            axHwpCtr_0.Run("SelectCtrlReverse");
+                            axHwpCtrl1.SetPos(nCol, nPara, nPos);
+                            axHwpCtrl1.MovePos("27", "", "");
+                            axHwpCtrl1.Run("SelectCtrlReverse");
                             // A fixed 20 moves are issued, with no check of the position between
                             // them.
                             for (int i = 0; i < 20; i++)
                             {
-                                axHwpCtr_0.Run("ShapeObjMoveLeft"); //왼쪽으로 끝까지
+                                axHwpCtrl1.Run("ShapeObjMoveLeft"); //왼쪽으로 끝까지
                             }
 
                             //==리사이즈 방법
-                            var DHAction = (IDHwpAction)axHwpCtr_0.CreateAction("TablePropertyDialog");
+                            var DHAction = (IDHwpAction)axHwpCtrl1.CreateAction("TablePropertyDialog");
                             var DHParams = (IDHwpParameterSet)DHAction.CreateSet();
                             DHAction.GetDefault(DHParams);
                             var DHItemSet = (HwpObjectLib.IDHwpParameterSet)DHParams.CreateItemSet("ShapeObject","ShapeObject");
@@ -1031,12 +1031,12 @@ namespace melriTra
                             int width = Convert.ToInt32(DHParams.Item("Width").ToString());
                             int height = Convert.ToInt32(DHParams.Item("Height").ToString());
 
-                            axHwpCtr_0.Run("ShapeObjTableSelCell");     //첫칸 셀 선택
-                            axHwpCtr_0.Run("TableColPageUp");           //위 이동
-                            axHwpCtr_0.Run("TableColBegin");            //줄 시작으로
-                            axHwpCtr_0.Run("TableCellBlockExtend");     //블럭잡고
-                            axHwpCtr_0.Run("TableColPageDown");         //아래로
-                            axHwpCtr_0.Run("TableColEnd");              //여기까지 전체 테이블 선택
+                            axHwpCtrl1.Run("ShapeObjTableSelCell");     //첫칸 셀 선택
+                            axHwpCtrl1.Run("TableColPageUp");           //위 이동
+                            axHwpCtrl1.Run("TableColBegin");            //줄 시작으로
+                            axHwpCtrl1.Run("TableCellBlockExtend");     //블럭잡고
+                            axHwpCtrl1.Run("TableColPageDown");         //아래로
+                            axHwpCtrl1.Run("TableColEnd");              //여기까지 전체 테이블 선택
 
                             // Font shrinking and upward resizing happen only when the starting
                             // width exceeds ColumWidth. They act on the whole-table cell block
@@ -1045,11 +1045,11 @@ namespace melriTra
                             {
                                 for (int i = 0; i < charShapeHeightDecreaseCount; i++)
                                 {
-                                    axHwpCtr_0.Run("CharShapeHeightDecrease");      //폰트 각 줄 높이 줄이기
+                                    axHwpCtrl1.Run("CharShapeHeightDecrease");      //폰트 각 줄 높이 줄이기
                                 }
                                 for (int i = 0; i < tableResizeUpCount; i++)
                                 {
-                                    axHwpCtr_0.Run("TableResizeUp");         //"표크기 위쪽으로 늘리기"
+                                    axHwpCtrl1.Run("TableResizeUp");         //"표크기 위쪽으로 늘리기"
                                 }
                             }
 
@@ -1061,13 +1061,13 @@ namespace melriTra
                             while (width > ColumWidth - mmToHWPUNIT(4) && nLoop < 100)
                             {
                                 nLoop++;
-                                axHwpCtr_0.Run("TableResizeLeft");
+                                axHwpCtrl1.Run("TableResizeLeft");
                                 DHAction.GetDefault(DHParams);
                                 width = Convert.ToInt32(DHParams.Item("Width").ToString());
                             }
 
                             // Drops the cell block before moving on to the next control.
-                            axHwpCtr_0.Run("Cancel");
+                            axHwpCtrl1.Run("Cancel");
                         }
                         _ctrl = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
                     }
@@ -1079,7 +1079,7 @@ namespace melriTra
             }
             finally
             {
-                axHwpCtr_0.ctlEditMode(EditStatus);
+                axHwpCtrl1.ctlEditMode(EditStatus);
             }
         }
 
@@ -1087,14 +1087,14 @@ namespace melriTra
         /// Returns whether editing was enabled before the call, so the caller can restore it
         /// afterwards.
         /// </summary>
-        public static bool ctlEditMode(this HwpObjectLib.IHwpObject axHwpCtrl_0, bool BEditable)
+        public static bool ctlEditMode(this HwpObjectLib.IHwpObject axHwpCtrl1, bool BEditable)
         {
             bool ret = false;
             try
             {
                 // Any nonzero EditMode counts as editable. If reading or setting throws, false is
                 // returned, so a caller restoring with that value sets EditMode to 0.
-                var nTemp = axHwpCtrl_0.EditMode;
+                var nTemp = axHwpCtrl1.EditMode;
                 if(nTemp==0)
                 {
                     ret = false;
@@ -1106,11 +1106,11 @@ namespace melriTra
 
                 if (BEditable)
                 {
-                    axHwpCtrl_0.EditMode = 1;
+                    axHwpCtrl1.EditMode = 1;
                 }
                 else
                 {
-                    axHwpCtrl_0.EditMode = 0;
+                    axHwpCtrl1.EditMode = 0;
                 }
             }
             catch(Exception ex)
@@ -1125,12 +1125,12 @@ namespace melriTra
         /// Messages are suppressed and the search covers the whole document. Exceptions are
         /// reported through WMsg; the result of Execute is not returned.
         /// </summary>
-        public static void allReplaceString(this HwpObjectLib.IHwpObject axHwpCtrl_0,string FindString,string ReplaceString)
+        public static void allReplaceString(this HwpObjectLib.IHwpObject axHwpCtrl1,string FindString,string ReplaceString)
         {
             try
             {
-                axHwpCtrl_0.SetMessageBoxMode((int)MS.MessageBoxMode.AllModal);      //새창이 뜨는담에 진행이 되야 함
-                var DHAction = (HwpObjectLib.IDHwpAction)axHwpCtrl_0.CreateAction("AllReplace");
+                axHwpCtrl1.SetMessageBoxMode((int)MS.MessageBoxMode.AllModal);      //새창이 뜨는담에 진행이 되야 함
+                var DHAction = (HwpObjectLib.IDHwpAction)axHwpCtrl1.CreateAction("AllReplace");
                 var DHParams = (HwpObjectLib.IDHwpParameterSet)DHAction.CreateSet();     //액션에 해당하는 파라미터 셋
                 var DHItemSet = (HwpObjectLib.IDHwpParameterSet)DHParams.CreateItemSet("FindReplace", "FindReplace");
                 DHAction.GetDefault(DHItemSet);  //Default값 세팅하기
@@ -1156,13 +1156,13 @@ namespace melriTra
         /// <summary>
         /// Hwp 문서 특정 필드로 이동
         /// </summary>
-        /// <param name="axHwpCtrl_0"></param>
+        /// <param name="axHwpCtrl1"></param>
         /// <param name="FieldName"></param>
         /// <param name="bInText"></param>
         /// <param name="BStart"></param>
         /// <param name="BSelect"></param>
         /// <returns></returns>
-        public static bool MoveToFieldExM(this HwpObjectLib.IHwpObject axHwpCtrl_0, string FieldName, bool bInText, bool BStart, bool BSelect)
+        public static bool MoveToFieldExM(this HwpObjectLib.IHwpObject axHwpCtrl1, string FieldName, bool bInText, bool BStart, bool BSelect)
         {
             try
             {
@@ -1172,9 +1172,9 @@ namespace melriTra
 
                 bool ret = false;
                 {
-                    if (axHwpCtrl_0.MoveToField(FieldName, bInText, BStart, BSelect))
+                    if (axHwpCtrl1.MoveToField(FieldName, bInText, BStart, BSelect))
                     {
-                        axHwpCtrl_0.MovePos("27", "", "");
+                        axHwpCtrl1.MovePos("27", "", "");
                         clsMCommon.DoEvents();
                         ret = true;
                     }
@@ -1189,19 +1189,19 @@ namespace melriTra
         }
 
         //=== 지정된 CtrlID의 제어문 전부 삭제 ===
-        public static bool DeleteCtrlM(this HwpObjectLib.IHwpObject axHwpCtrl_0, string  CtrlId)
+        public static bool DeleteCtrlM(this HwpObjectLib.IHwpObject axHwpCtrl1, string  CtrlId)
         {
             bool ret = false;
             try
             {
                 int nCount = 0;
-                nCount = axHwpCtrl_0.GetCtrlIDCount(CtrlId);
+                nCount = axHwpCtrl1.GetCtrlIDCount(CtrlId);
 
                 // The array is sized by a first pass over the same whole control chain, so the
                 // second pass fills it exactly.
                 HwpObjectLib.IDHwpCtrlCode[] HwpCtrlarray = new HwpObjectLib.IDHwpCtrlCode[nCount];
                 nCount = 0;
-                var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
+                var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl1.HeadCtrl;
 
                 while (_ctrl != null)
                 {
@@ -1221,7 +1221,7 @@ namespace melriTra
                 // for the same reason.
                 foreach(var obj in HwpCtrlarray)
                 {
-                    axHwpCtrl_0.DeleteCtrl(obj);
+                    axHwpCtrl1.DeleteCtrl(obj);
                 }
                 // true only when counting, collecting and every deletion finished without an
                 // exception.
@@ -1234,16 +1234,16 @@ namespace melriTra
             return ret;
         }
 
-        public static void DeleteCtrlM(this HwpObjectLib.IHwpObject axHwpCtrl_0,string[] CtrlIDs)
+        public static void DeleteCtrlM(this HwpObjectLib.IHwpObject axHwpCtrl1,string[] CtrlIDs)
         {
             try
             {
                 int nCount = 0;
-                nCount = axHwpCtrl_0.GetCtrlIDCount(CtrlIDs);
+                nCount = axHwpCtrl1.GetCtrlIDCount(CtrlIDs);
 
                 HwpObjectLib.IDHwpCtrlCode[] HwpCtrlarray = new HwpObjectLib.IDHwpCtrlCode[nCount];
                 nCount = 0;
-                var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
+                var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl1.HeadCtrl;
 
                 while (_ctrl != null)
                 {
@@ -1266,7 +1266,7 @@ namespace melriTra
                 }
                 foreach (var obj in HwpCtrlarray)
                 {
-                    axHwpCtrl_0.DeleteCtrl(obj);
+                    axHwpCtrl1.DeleteCtrl(obj);
                 }
             }
             catch (Exception)
@@ -1274,10 +1274,10 @@ namespace melriTra
             }
         }
         //=== 지정된 CtrlID들의 제어문 갯수 ===
-        public static int GetCtrlIDCount(this HwpObjectLib.IHwpObject axHwpCtrl_0, string[] CtrlIDs)
+        public static int GetCtrlIDCount(this HwpObjectLib.IHwpObject axHwpCtrl1, string[] CtrlIDs)
         {
             int ret = 0;
-            var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
+            var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl1.HeadCtrl;
 
             while (_ctrl != null)
             {
@@ -1332,13 +1332,13 @@ namespace melriTra
         /// <summary>
         /// Hwp 문서에서 HwpCtrl.CtrlID갯수를 리턴
         /// </summary>
-        /// <param name="axHwpCtrl_0"></param>
+        /// <param name="axHwpCtrl1"></param>
         /// <param name="CtrlID"></param>
         /// <returns></returns>
-        public static int GetCtrlIDCount(this HwpObjectLib.IHwpObject axHwpCtrl_0, string CtrlID)
+        public static int GetCtrlIDCount(this HwpObjectLib.IHwpObject axHwpCtrl1, string CtrlID)
         {
             int ret=0;
-            var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl_0.HeadCtrl;
+            var _ctrl = (HwpObjectLib.IDHwpCtrlCode)axHwpCtrl1.HeadCtrl;
             // Counts controls from HeadCtrl to the end of the chain. This is the same range
             // DeleteCtrlM walks, and its array sizing depends on that.
             while (_ctrl != null)
