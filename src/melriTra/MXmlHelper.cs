@@ -153,10 +153,10 @@ namespace melriTra
             {
                 doc_root DR = new doc_root(xml);
                 string xPath = "descendant::" + elementName;
-                XmlNode node2 = DR.root.SelectSingleNode(xPath);
-                if (node2 != null)
+                XmlNode node = DR.root.SelectSingleNode(xPath);
+                if (node != null)
                 {
-                    if (node2.InnerText == string.Empty)
+                    if (node.InnerText == string.Empty)
                     {
                         if (msg)
                         {
@@ -166,7 +166,7 @@ namespace melriTra
                         }
                         return string.Empty;
                     }
-                    return node2.InnerText;
+                    return node.InnerText;
                 }
                 else
                 {

@@ -999,19 +999,19 @@ namespace melriTra
                     // CtrlID is "tbl" are resized.
                     while (_ctrl != null)
                     {
-                        var nCol = 0;
+                        var nList = 0;
                         var nPara = 0;
                         var nPos = 0;
                         if (_ctrl.CtrlID.ToString() == "tbl")
                         {
                             var DHSet = (IDHwpParameterSet)_ctrl.GetAnchorPos(0);
-                            nCol = Convert.ToInt32(DHSet.Item("List"));
+                            nList = Convert.ToInt32(DHSet.Item("List"));
                             nPara = Convert.ToInt32(DHSet.Item("Para"));
                             nPos = Convert.ToInt32(DHSet.Item("Pos"));
 
                             // The cursor goes to the table's anchor first, so the selection and
                             // resize commands below act on this table.
-                            axHwpCtrl1.SetPos(nCol, nPara, nPos);
+                            axHwpCtrl1.SetPos(nList, nPara, nPos);
                             axHwpCtrl1.MovePos("27", "", "");
                             axHwpCtrl1.Run("SelectCtrlReverse");
                             // A fixed 20 moves are issued, with no check of the position between
@@ -1205,15 +1205,15 @@ namespace melriTra
 
                 while (_ctrl != null)
                 {
-                    string actionid = _ctrl.CtrlID;
-                    var _ctrl1 = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
+                    string ctrlID = _ctrl.CtrlID;
+                    var nextCtrl = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
 
-                    if (actionid != null && actionid.ToString() == CtrlId)
+                    if (ctrlID != null && ctrlID.ToString() == CtrlId)
                     {
                         HwpCtrlarray[nCount] = _ctrl;
                         nCount += 1;
                     }
-                    _ctrl = _ctrl1;
+                    _ctrl = nextCtrl;
                     
                 }
                 // Deletion runs only after the walk has finished, so the Next chain is never read
@@ -1248,20 +1248,20 @@ namespace melriTra
                 while (_ctrl != null)
                 {
                     string ctrlID = _ctrl.CtrlID;
-                    var _ctrl1 = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
+                    var nextCtrl = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
                     // A name listed twice in CtrlIDs matches a control twice. GetCtrlIDCount
                     // counts it twice as well, so the array still fits, and that control is handed
                     // to DeleteCtrl twice.
-                    foreach(var ctrl in CtrlIDs)
+                    foreach(var wantedID in CtrlIDs)
                     {
-                        if (ctrlID!=null && ctrlID.ToString()==ctrl)
+                        if (ctrlID!=null && ctrlID.ToString()==wantedID)
                         {
                             HwpCtrlarray[nCount] = _ctrl;
                             nCount += 1;
                         }
                     }
                     
-                    _ctrl = _ctrl1;
+                    _ctrl = nextCtrl;
 
                 }
                 foreach (var obj in HwpCtrlarray)
@@ -1282,17 +1282,17 @@ namespace melriTra
             while (_ctrl != null)
             {
                 string ctrlID = _ctrl.CtrlID;
-                var _ctrl1 = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
+                var nextCtrl = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
 
-                foreach(var ctrl in CtrlIDs)
+                foreach(var wantedID in CtrlIDs)
                 {
-                    if (ctrlID!=null && ctrlID.ToString()==ctrl)
+                    if (ctrlID!=null && ctrlID.ToString()==wantedID)
                     {
                         ret += 1;
                     }
                 }
 
-                _ctrl = _ctrl1;
+                _ctrl = nextCtrl;
 
             }
 
@@ -1343,9 +1343,9 @@ namespace melriTra
             // DeleteCtrlM walks, and its array sizing depends on that.
             while (_ctrl != null)
             {
-                string actionid = _ctrl.CtrlID;
+                string ctrlID = _ctrl.CtrlID;
 
-                if (actionid!=null && actionid.ToString() == CtrlID)
+                if (ctrlID!=null && ctrlID.ToString() == CtrlID)
                 {
                     ret += 1;
                 }
