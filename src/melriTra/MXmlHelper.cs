@@ -227,8 +227,7 @@ namespace melriTra
                     wtr.Flush();
                     mst.Position = 0;
                     StreamReader sr = new StreamReader(mst);
-                    string sMsg = sr.ReadToEnd();
-                    return sMsg;
+                    return sr.ReadToEnd();
                 }
                 catch (Exception e)
                 {

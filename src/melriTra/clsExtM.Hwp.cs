@@ -146,7 +146,6 @@ namespace melriTra
                 {
                     pos = axHwpCtrl1.InsertText(FieldText);
                 }
-                else { }
             }
             catch (Exception ex)
             {
@@ -753,11 +752,11 @@ namespace melriTra
             DHParams.SetItem("ApplyTo", (int)ApplyTo_RANGE.SELECTED_STRING_1);
             DHAction.GetDefault(DHParams);
 
-            // UnderlineType 1 is UNDERLINETYPE.BOTTOM. In UNDERLINESHAPE, NONE is 1, not 0.
+            // In UNDERLINESHAPE, NONE is 1, not 0.
             if (UnderLine)
-                DHParams.SetItem("UnderlineType",1);
+                DHParams.SetItem("UnderlineType",(int)UNDERLINETYPE.BOTTOM);
             else
-                DHParams.SetItem("UnderlineType",0);
+                DHParams.SetItem("UnderlineType",(int)UNDERLINETYPE.NONE);
             if (UnderLine)
                 DHParams.SetItem("UnderlineShape",(int)UNDERLINESHAPE.SOLID);
             else
@@ -1094,8 +1093,7 @@ namespace melriTra
             {
                 // Any nonzero EditMode counts as editable. If reading or setting throws, false is
                 // returned, so a caller restoring with that value sets EditMode to 0.
-                var nTemp = axHwpCtrl1.EditMode;
-                if(nTemp==0)
+                if(axHwpCtrl1.EditMode==0)
                 {
                     ret = false;
                 }
@@ -1134,7 +1132,7 @@ namespace melriTra
                 var DHParams = (HwpObjectLib.IDHwpParameterSet)DHAction.CreateSet();     //액션에 해당하는 파라미터 셋
                 var DHItemSet = (HwpObjectLib.IDHwpParameterSet)DHParams.CreateItemSet("FindReplace", "FindReplace");
                 DHAction.GetDefault(DHItemSet);  //Default값 세팅하기
-                DHItemSet.SetItem("IgnoreMessage", (int)(IgnoreMessage.YES));
+                DHItemSet.SetItem("IgnoreMessage", (int)IgnoreMessage.YES);
                 DHItemSet.SetItem("Direction", (int)SearchDirection.ALL);       //2가 전체
                 DHItemSet.SetItem("FindType", 1);
                 DHItemSet.SetItem("FindString", FindString);
@@ -1144,7 +1142,7 @@ namespace melriTra
                 // executed.
                 DHAction.PopupDialog(DHItemSet);
 
-                bool ret = DHAction.Execute(DHItemSet);
+                DHAction.Execute(DHItemSet);
             }
             catch (Exception ex)
             {
@@ -1171,13 +1169,11 @@ namespace melriTra
                 if (FieldName == "") return false;
 
                 bool ret = false;
+                if (axHwpCtrl1.MoveToField(FieldName, bInText, BStart, BSelect))
                 {
-                    if (axHwpCtrl1.MoveToField(FieldName, bInText, BStart, BSelect))
-                    {
-                        axHwpCtrl1.MovePos("27", "", "");
-                        clsMCommon.DoEvents();
-                        ret = true;
-                    }
+                    axHwpCtrl1.MovePos("27", "", "");
+                    clsMCommon.DoEvents();
+                    ret = true;
                 }
 
                 return ret;
@@ -1194,8 +1190,7 @@ namespace melriTra
             bool ret = false;
             try
             {
-                int nCount = 0;
-                nCount = axHwpCtrl1.GetCtrlIDCount(CtrlId);
+                int nCount = axHwpCtrl1.GetCtrlIDCount(CtrlId);
 
                 // The array is sized by a first pass over the same whole control chain, so the
                 // second pass fills it exactly.
@@ -1208,7 +1203,7 @@ namespace melriTra
                     string ctrlID = _ctrl.CtrlID;
                     var nextCtrl = (HwpObjectLib.IDHwpCtrlCode)_ctrl.Next;
 
-                    if (ctrlID != null && ctrlID.ToString() == CtrlId)
+                    if (ctrlID != null && ctrlID == CtrlId)
                     {
                         HwpCtrlarray[nCount] = _ctrl;
                         nCount += 1;
@@ -1238,8 +1233,7 @@ namespace melriTra
         {
             try
             {
-                int nCount = 0;
-                nCount = axHwpCtrl1.GetCtrlIDCount(CtrlIDs);
+                int nCount = axHwpCtrl1.GetCtrlIDCount(CtrlIDs);
 
                 HwpObjectLib.IDHwpCtrlCode[] HwpCtrlarray = new HwpObjectLib.IDHwpCtrlCode[nCount];
                 nCount = 0;
@@ -1254,7 +1248,7 @@ namespace melriTra
                     // to DeleteCtrl twice.
                     foreach(var wantedID in CtrlIDs)
                     {
-                        if (ctrlID!=null && ctrlID.ToString()==wantedID)
+                        if (ctrlID!=null && ctrlID==wantedID)
                         {
                             HwpCtrlarray[nCount] = _ctrl;
                             nCount += 1;
@@ -1286,7 +1280,7 @@ namespace melriTra
 
                 foreach(var wantedID in CtrlIDs)
                 {
-                    if (ctrlID!=null && ctrlID.ToString()==wantedID)
+                    if (ctrlID!=null && ctrlID==wantedID)
                     {
                         ret += 1;
                     }
@@ -1345,7 +1339,7 @@ namespace melriTra
             {
                 string ctrlID = _ctrl.CtrlID;
 
-                if (ctrlID!=null && ctrlID.ToString() == CtrlID)
+                if (ctrlID!=null && ctrlID == CtrlID)
                 {
                     ret += 1;
                 }
