@@ -1,13 +1,5 @@
 using System;
-using DevComponents.DotNetBar;
 using velvetixPOP;
-using System.IO;
-using System.Collections.Generic;
-using System.Windows.Forms;
-using System.Drawing.Printing;
-using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
-using Microsoft.CSharp.RuntimeBinder;
 using HwpObjectLib;
 
 namespace melriTra
